@@ -160,7 +160,7 @@ namespace UnityEngine
 
     public static bool Approximately(float a, float b)
     {
-      return Math.Abs(a - b) < 1e-6F * Math.Max(1, Math.Max(Math.Abs(a), Math.Abs(b)));
+      return Math.Abs(a - b) <= 1e-6F * Math.Max(Math.Abs(a), Math.Abs(b));
     }
   }
 }
