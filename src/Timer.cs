@@ -24,8 +24,9 @@ public class Timer : MonoBehaviour
   {
     // Uses scaled time, so pausing (timeScale 0) freezes the countdown.
     timerended -= Time.deltaTime;
-    // Once the countdown runs out, off stays false until Start runs again.
-    if (!(timerended > 0)) off = false;
+    // Once the countdown runs out, off stays false until Start runs again, and stop goes false for
+    // collision's time-up state.
+    if (!(timerended > 0)) off = stop = false;
   }
 
   public virtual void Start()

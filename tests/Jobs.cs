@@ -62,11 +62,17 @@ public class Jobs
   }
 
   [Fact]
-  public void CountdownShowsTheLastFiveSecondsInABox()
+  public void CountdownShowsTheLastFiveSecondsThenEndsTheRace()
   {
     var host = new Host("Level1.1");
+    host.Run("press slider slide 0");
     Assert.DoesNotContain("box", host.Run("frames 6880"));
     Assert.Contains("box 3", host.Run("frames 140"));
+    Assert.Contains("playing: music\n", host.Run("frames 190"));
+    Assert.True(collision.hide);
+    Assert.Equal(1, slider.rev);
+    host.Run("key Escape");
+    Assert.DoesNotContain("texture wheel", host.Run("press collision No"));
   }
 
   [Fact]
