@@ -29,11 +29,6 @@ public class Host
     Load(scene);
   }
 
-  public T Get<T>() where T : Component
-  {
-    return Components().OfType<T>().FirstOrDefault();
-  }
-
   /// <summary>
   /// Runs one command and the frames it asks for, then shows the screen: frames N, key KEY,
   /// touch ID PHASE X Y (screen, y up), click X Y (GUI, y down), press SCRIPT METHOD [ARG],

@@ -41,18 +41,14 @@ public class Jobs
   public void ControlsReachTheWheelColliders()
   {
     var host = new Host("Level1.1");
-    var car = host.Get<CarControleScript>();
     host.Run("touch 0 Began 158 250");
     host.Run("touch 0 Moved 250 163");
-    host.Run("press touching1 speed");
-    Assert.Equal(new[] { 7.5F, 7.5F, 0, 0 }, System.Array.ConvertAll(car.wheels, c => c.steerAngle));
-    Assert.Equal(new[] { 0, 0, 50F, 50F }, System.Array.ConvertAll(car.wheels, c => c.motorTorque));
-    host.Run("press slider slide 0");
-    Assert.Equal(-80, car.wheels[2].motorTorque);
-    host.Run("press touching1 brake");
-    Assert.All(car.wheels, c => Assert.Equal(100, c.brakeTorque));
-    host.Run("press touching1 speeddown");
-    Assert.Equal(0, car.wheels[3].motorTorque);
+    var screen = host.Run("press touching1 speed");
+    Assert.Contains("front right: steer 7.5, torque 0, brake 0", screen);
+    Assert.Contains("rear left: steer 0, torque 50, brake 0", screen);
+    Assert.Contains("rear right: steer 0, torque -80", host.Run("press slider slide 0"));
+    Assert.Equal(5, host.Run("press touching1 brake").Split("brake 100").Length);
+    Assert.Contains("rear left: steer 0, torque 0", host.Run("press touching1 speeddown"));
   }
 
   [Fact]

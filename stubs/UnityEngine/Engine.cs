@@ -174,7 +174,7 @@ namespace UnityEngine
     public static void RotateAroundPivot(float angle, Vector2 pivot)
     {
       var half = angle * Math.PI / 360;
-      var turn = new Quaternion(0, 0, (float) Math.Sin(half), (float) Math.Cos(half));
+      var turn = new Quaternion { z = (float) Math.Sin(half), w = (float) Math.Cos(half) };
       var one = new Vector3(1, 1, 1);
       GUI.matrix = Matrix4x4.TRS(new Vector3(pivot.x, pivot.y, 0), turn, one) * Matrix4x4.TRS(new Vector3(-pivot.x, -pivot.y, 0), Quaternion.identity, one) * GUI.matrix;
     }

@@ -62,15 +62,7 @@ namespace UnityEngine
     public float z;
     public float w;
 
-    public Quaternion(float x, float y, float z, float w)
-    {
-      this.x = x;
-      this.y = y;
-      this.z = z;
-      this.w = w;
-    }
-
-    public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
+    public static Quaternion identity { get { return new Quaternion { w = 1 }; } }
   }
 
   public struct Matrix4x4
@@ -138,17 +130,9 @@ namespace UnityEngine
     public float b;
     public float a;
 
-    public Color(float r, float g, float b, float a)
-    {
-      this.r = r;
-      this.g = g;
-      this.b = b;
-      this.a = a;
-    }
+    public static Color red { get { return new Color { r = 1, a = 1 }; } }
 
-    public static Color red { get { return new Color(1, 0, 0, 1); } }
-
-    public static Color green { get { return new Color(0, 1, 0, 1); } }
+    public static Color green { get { return new Color { g = 1, a = 1 }; } }
   }
 
   public static class Mathf
