@@ -10,7 +10,7 @@ using UnityEngine.UI;
 
 public class Host
 {
-  public int frame;
+  private int frame;
   // Scaled time since the scene loaded; coroutines wait on it.
   private float time;
   private readonly List<KeyValuePair<IEnumerator, float>> coroutines = new List<KeyValuePair<IEnumerator, float>>();

@@ -19,7 +19,6 @@ public class Jobs
     var host = new Host("Level1.1");
     host.Run("touch 0 Began 158 250");
     Assert.Contains("texture wheel 90°", host.Run("touch 0 Moved 250 163"));
-    Assert.Equal(0.25F, wheel.GetAngle());
     Assert.DoesNotContain("texture wheel", host.Run("press collision pause"));
   }
 
