@@ -143,6 +143,8 @@ public class collision : MonoBehaviour
   public virtual IEnumerator OnCollisionEnter(Collision col)
   {
     if (col.gameObject.tag == "cube") {
+      // Stop cuts one-shots on the same source too, so it goes before the crash sound.
+      audio.Stop();
       audio.PlayOneShot(crush);
       q = true;
       crashed.SetActive(true);
@@ -150,7 +152,6 @@ public class collision : MonoBehaviour
       slider.rev = 1;
       crashpanel.SetActive(true);
       Time.timeScale = 0;
-      audio.Stop();
     }
     else if (((UnityEngine.Object) col.gameObject).name == "win") {
       q = true;

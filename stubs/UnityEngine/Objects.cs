@@ -97,9 +97,13 @@ namespace UnityEngine
       isPlaying = true;
     }
 
+    /// <summary>
+    /// Stops the clip and any one-shot on this source.
+    /// </summary>
     public void Stop()
     {
       isPlaying = false;
+      oneShot = null;
     }
 
     public void PlayOneShot(AudioClip clip)
