@@ -31,6 +31,7 @@ public class collision : MonoBehaviour
   public bool p;
   public bool q;
   public bool t;
+  public bool w;
   public bool tstop;
   public AudioClip crush;
   public GameObject yellowcanvas;
@@ -155,6 +156,7 @@ public class collision : MonoBehaviour
     }
     else if (((UnityEngine.Object) col.gameObject).name == "win") {
       q = true;
+      w = true;
       crashed.SetActive(true);
       hide = true;
       UnlockLevels();
@@ -177,11 +179,9 @@ public class collision : MonoBehaviour
   public virtual void No()
   {
     var active = true;
-    audio.Play();
-    Time.timeScale = 1;
     quitpanel.SetActive(false);
     // Reopens whatever the quit prompt covered. Pause wins over crash or win, which wins over the
-    // state after the countdown.
+    // state after the countdown. Pause, crash and win stay frozen; only a race plays its sound.
     if (p == active) {
       hide = true;
       crashed.SetActive(false);
@@ -189,11 +189,15 @@ public class collision : MonoBehaviour
     } else if (q == active) {
       hide = true;
       crashed.SetActive(false);
-      crashpanel.SetActive(true);
+      crashpanel.SetActive(!w);
+      winpanel.SetActive(w);
     } else if (t == active) {
+      Time.timeScale = 1;
       hide = true;
       crashed.SetActive(false);
     } else {
+      audio.Play();
+      Time.timeScale = 1;
       hide = false;
       crashed.SetActive(true);
     }

@@ -130,10 +130,17 @@ public class Jobs
     Assert.Contains("shown: crashed mcam", host.Run("press collision No"));
     host.Run("hit rock cube");
     host.Run("key Escape");
-    Assert.Contains("shown: crashpanel mcam", host.Run("press collision No"));
+    Assert.Contains("timeScale 0\nshown: crashpanel mcam", host.Run("press collision No"));
     host.Run("press collision pause");
     host.Run("key Escape");
-    Assert.Contains("shown: pausepanel mcam", host.Run("press collision No"));
+    var screen = host.Run("press collision No");
+    Assert.Contains("timeScale 0\nshown: pausepanel mcam", screen);
+    Assert.Contains("playing: music\n", screen);
+    host = new Host("Level1.1");
+    host.Run("hit win");
+    host.Run("frames 20");
+    host.Run("key Escape");
+    Assert.Contains("shown: winpanel mcam", host.Run("press collision No"));
   }
 
   [Fact]
