@@ -24,8 +24,8 @@ public class Timer : MonoBehaviour
   {
     // Uses scaled time, so pausing (timeScale 0) freezes the countdown.
     timerended -= Time.deltaTime;
-    // Once the countdown runs out, off stays false until Start runs again, and stop goes false for
-    // collision's time-up state.
+    // Once the countdown runs out, off and stop stay false until Start runs again; stop false is
+    // collision's time-up state. stop is static, so Start resets it for any route into a race.
     if (!(timerended > 0)) off = stop = false;
   }
 
@@ -34,7 +34,7 @@ public class Timer : MonoBehaviour
     style.normal.textColor = Color.red;
     style.fontSize = 80;
     style.fontStyle = FontStyle.BoldAndItalic;
-    off = true;
+    off = stop = true;
   }
 
   public virtual void OnGUI()

@@ -68,6 +68,8 @@ public class Jobs
     Assert.Equal(1, slider.rev);
     host.Run("key Escape");
     Assert.DoesNotContain("texture wheel", host.Run("press collision No"));
+    host.Run("click 40 40");
+    Assert.Contains("texture wheel", host.Run("frames 1"));
   }
 
   [Fact]
