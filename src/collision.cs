@@ -70,7 +70,6 @@ public class collision : MonoBehaviour
 
   public virtual void Update()
   {
-    var active = true;
     if (Input.GetKeyDown(KeyCode.Escape)) {
       audio.Stop();
       hide = true;
@@ -83,7 +82,7 @@ public class collision : MonoBehaviour
     }
     // Fires once when Timer.stop goes false. Clearing tstop stops it from repeating every frame
     // until restart, mainmenue or a new Start sets it again.
-    if (!global::Timer.stop && tstop == active) {
+    if (!global::Timer.stop && tstop) {
       audio.Stop();
       tstop = false;
       crashed.SetActive(false);
@@ -178,20 +177,19 @@ public class collision : MonoBehaviour
 
   public virtual void No()
   {
-    var active = true;
     quitpanel.SetActive(false);
     // Reopens whatever the quit prompt covered. Pause wins over crash or win, which wins over the
     // state after the countdown. Pause, crash and win stay frozen; only a race plays its sound.
-    if (p == active) {
+    if (p) {
       hide = true;
       crashed.SetActive(false);
       pausepanel.SetActive(true);
-    } else if (q == active) {
+    } else if (q) {
       hide = true;
       crashed.SetActive(false);
       crashpanel.SetActive(!w);
       winpanel.SetActive(w);
-    } else if (t == active) {
+    } else if (t) {
       Time.timeScale = 1;
       hide = true;
       crashed.SetActive(false);

@@ -26,8 +26,7 @@ public class restart : MonoBehaviour
 
   public virtual void Start()
   {
-    var active = true;
-    if (ses == active) {
+    if (ses) {
       soundStyle.normal.background = (Texture2D) sound;
       // Background audio loops only if ses starts true.
       audio.loop = true;
@@ -41,13 +40,12 @@ public class restart : MonoBehaviour
 
   public virtual void OnGUI()
   {
-    var active = true;
     // Lays the GUI out on a 480×320 reference. At 960×640 each unit is 2 px.
     GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(Screen.width / 480.0F, Screen.height / 320.0F, 1));
     // Reloads the scene without resetting Time.timeScale or the static flags.
     if (GUI.Button(new Rect(10, 10, 50, 50), "", restartstyle)) Application.LoadLevel(Application.loadedLevel);
     // Toggles every gathered source and swaps the button texture to match ses.
-    if (GUI.Button(new Rect(350, 10, 110, 46), "", soundStyle)) if (ses == active) {
+    if (GUI.Button(new Rect(350, 10, 110, 46), "", soundStyle)) if (ses) {
       ses = false;
       soundStyle.normal.background = (Texture2D) soundmute;
       foreach (AudioSource go in allAudioSources) {
