@@ -42,7 +42,7 @@ public class Timer : MonoBehaviour
     // Shows only the last 5 seconds, rounded, while off is true.
     if (!(timerended < 0) && !(timerended > 5) && off) {
       GUI.skin.box.font = font;
-      GUI.Box(new Rect(Screen.width / 2, Screen.height / 2, Screen.width / 6, Screen.height / 6), Convert.ToString("") + timerended.ToString("0"), style);
+      GUI.Box(new Rect(Screen.width / 2, Screen.height / 2, Screen.width / 6, Screen.height / 6), timerended.ToString("0"), style);
       GUI.color = Color.red;
     }
   }

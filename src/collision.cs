@@ -65,7 +65,7 @@ public class collision : MonoBehaviour
     crashpanel.SetActive(false);
     quitpanel.SetActive(false);
     hide = false;
-    this.Timer = (Timer) ((Component) ((Component) transform.root).gameObject.GetComponent("Timer"));
+    this.Timer = (Timer) transform.root.gameObject.GetComponent("Timer");
   }
 
   public virtual void Update()
@@ -153,7 +153,7 @@ public class collision : MonoBehaviour
       crashpanel.SetActive(true);
       Time.timeScale = 0;
     }
-    else if (((UnityEngine.Object) col.gameObject).name == "win") {
+    else if (col.gameObject.name == "win") {
       q = true;
       w = true;
       crashed.SetActive(true);
@@ -250,10 +250,10 @@ public class collision : MonoBehaviour
   public virtual void UnlockLevels()
   {
     for (int j = 0; j < LockLevel.worlds; j++) {
-      for (int i = 1; i < LockLevel.levels; i++) if (currentLevel == ((("Level" + (j + 1)) + ".") + i)) {
+      for (int i = 1; i < LockLevel.levels; i++) if (currentLevel == "Level" + (j + 1) + "." + i) {
         worldIndex = j + 1;
         levelIndex = i + 1;
-        PlayerPrefs.SetInt((("Level" + worldIndex) + ":") + levelIndex, 1);
+        PlayerPrefs.SetInt("Level" + worldIndex + ":" + levelIndex, 1);
         print("robin");
       }
     }

@@ -21,7 +21,7 @@ public class restart : MonoBehaviour
   public virtual void Awake()
   {
     // Gathered once. AudioSources created after Awake are not muted or replayed.
-    allAudioSources = (AudioSource[]) FindObjectsOfType(typeof(AudioSource)) as AudioSource[];
+    allAudioSources = (AudioSource[]) FindObjectsOfType(typeof(AudioSource));
   }
 
   public virtual void Start()

@@ -25,7 +25,7 @@ public class touching1 : MonoBehaviour
 
   public virtual void Start()
   {
-    carScript = (CarControleScript) ((Component) ((Component) transform.root).gameObject.GetComponent("CarControleScript"));
+    carScript = (CarControleScript) transform.root.gameObject.GetComponent("CarControleScript");
     // Forces landscape every time this starts.
     Screen.orientation = ScreenOrientation.LandscapeLeft;
     // Reset here because static values carry over between scene loads.

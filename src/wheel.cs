@@ -66,7 +66,7 @@ public class wheel : MonoBehaviour
       }
       // Vector2.Angle is unsigned (0–180), so the next lines use the touch's side of center to
       // pick the turn direction.
-      var angle = Vector2.Angle(Vector2.up, (touchPosition - wheelCenter));
+      var angle = Vector2.Angle(Vector2.up, touchPosition - wheelCenter);
       // Within 20 px of center the angle jumps wildly, so those frames are skipped.
       if (!(Vector2.Distance(touchPosition, wheelCenter) <= 20F)) {
         if (!(touchPosition.x <= wheelCenter.x)) wheelAngle += angle - wheelTempAngle; else wheelAngle -= angle - wheelTempAngle;
@@ -82,7 +82,7 @@ public class wheel : MonoBehaviour
       // Touch y is flipped into GUI space before testing the rect.
       foreach (Touch touch in Input.touches) if (touch.phase == TouchPhase.Began) if (wheelPosition.Contains(new Vector2(touch.position.x, Screen.height - touch.position.y))) {
         wheelBeingHeld = true;
-        wheelTempAngle = Vector2.Angle(Vector2.up, (touch.position - wheelCenter));
+        wheelTempAngle = Vector2.Angle(Vector2.up, touch.position - wheelCenter);
         touchId = touch.fingerId;
       }
       if (!Mathf.Approximately(0, wheelAngle)) {
