@@ -38,7 +38,7 @@ public class collision : MonoBehaviour
   public GUIStyle style;
   public GUIStyle style1;
   public Font font;
-  private Timer Timer;
+  private Timer timer;
 
   public collision()
   {
@@ -65,7 +65,7 @@ public class collision : MonoBehaviour
     crashpanel.SetActive(false);
     quitpanel.SetActive(false);
     hide = false;
-    this.Timer = (Timer) transform.root.gameObject.GetComponent("Timer");
+    timer = (Timer) transform.root.gameObject.GetComponent("Timer");
   }
 
   public virtual void Update()
@@ -82,7 +82,7 @@ public class collision : MonoBehaviour
     }
     // Fires once when Timer.stop goes false. Clearing tstop stops it from repeating every frame
     // until restart, mainmenue or a new Start sets it again.
-    if (!global::Timer.stop && tstop) {
+    if (!Timer.stop && tstop) {
       audio.Stop();
       tstop = false;
       crashed.SetActive(false);
@@ -212,8 +212,8 @@ public class collision : MonoBehaviour
     crashpanel.SetActive(false);
     Time.timeScale = 1;
     // Static fields survive a scene reload, so they are reset before loading.
-    global::Timer.starttime = false;
-    global::Timer.stop = true;
+    Timer.starttime = false;
+    Timer.stop = true;
     crashed.SetActive(true);
     slider.rev = 1;
     Application.LoadLevel(Application.loadedLevel);
