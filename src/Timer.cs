@@ -26,7 +26,7 @@ public class Timer : MonoBehaviour
     timerended -= Time.deltaTime;
     // Once the countdown runs out, off and stop stay false until Start runs again; stop false is
     // collision's time-up state. stop is static, so Start resets it for any route into a race.
-    if (!(timerended > 0)) off = stop = false;
+    if (timerended <= 0) off = stop = false;
   }
 
   public virtual void Start()
@@ -40,7 +40,7 @@ public class Timer : MonoBehaviour
   public virtual void OnGUI()
   {
     // Shows only the last 5 seconds, rounded, while off is true.
-    if (!(timerended < 0) && !(timerended > 5) && off) {
+    if (timerended >= 0 && timerended <= 5 && off) {
       GUI.skin.box.font = font;
       GUI.Box(new Rect(Screen.width / 2, Screen.height / 2, Screen.width / 6, Screen.height / 6), timerended.ToString("0"), style);
       GUI.color = Color.red;

@@ -68,12 +68,12 @@ public class wheel : MonoBehaviour
       // pick the turn direction.
       var angle = Vector2.Angle(Vector2.up, touchPosition - wheelCenter);
       // Within 20 px of center the angle jumps wildly, so those frames are skipped.
-      if (!(Vector2.Distance(touchPosition, wheelCenter) <= 20F)) {
-        if (!(touchPosition.x <= wheelCenter.x)) wheelAngle += angle - wheelTempAngle; else wheelAngle -= angle - wheelTempAngle;
+      if (Vector2.Distance(touchPosition, wheelCenter) > 20F) {
+        if (touchPosition.x > wheelCenter.x) wheelAngle += angle - wheelTempAngle; else wheelAngle -= angle - wheelTempAngle;
       }
-      if (!(wheelAngle <= maximumAngle)) {
+      if (wheelAngle > maximumAngle) {
         wheelAngle = maximumAngle;
-      } else if (!(wheelAngle >= -maximumAngle)) {
+      } else if (wheelAngle < -maximumAngle) {
         wheelAngle = -maximumAngle;
       }
       // Stored so the next frame adds only the change since this one.
@@ -89,7 +89,7 @@ public class wheel : MonoBehaviour
         // Springs back at wheelFreeSpeed degrees per second and snaps to 0 instead of
         // overshooting. At 400 and 0.016 s the step is 6.4.
         var wheelFreeSpeedStep = wheelFreeSpeed * Time.deltaTime;
-        if (!(Mathf.Abs(wheelFreeSpeedStep) <= Mathf.Abs(wheelAngle))) wheelAngle = 0; else if (!(wheelAngle <= 0)) wheelAngle -= wheelFreeSpeedStep; else wheelAngle += wheelFreeSpeedStep;
+        if (Mathf.Abs(wheelFreeSpeedStep) > Mathf.Abs(wheelAngle)) wheelAngle = 0; else if (wheelAngle > 0) wheelAngle -= wheelFreeSpeedStep; else wheelAngle += wheelFreeSpeedStep;
       }
     }
   }
