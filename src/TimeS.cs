@@ -11,10 +11,6 @@ public class TimeS : MonoBehaviour
   private int seconds;
   private string now;
 
-  public TimeS()
-  {
-  }
-
   public virtual void Start()
   {
     timer.text = "0.00";

@@ -6,10 +6,6 @@ public class Trigger : MonoBehaviour
 {
   public bool finishflag;
 
-  public Trigger()
-  {
-  }
-
   /// <summary>
   /// Any collider entering the trigger sets the flag. There is no tag check.
   /// </summary>

@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class quit : MonoBehaviour
 {
-  public quit()
-  {
-  }
-
   public virtual void Start()
   {
   }

@@ -7,10 +7,6 @@ using UnityEngine;
 [Serializable]
 public class rotate : MonoBehaviour
 {
-  public rotate()
-  {
-  }
-
   public virtual void Start()
   {
   }

@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class slider : MonoBehaviour
 {
-  public slider()
-  {
-  }
-
   [NonSerialized]
   public static int rev = 1;
   [NonSerialized]
