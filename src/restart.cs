@@ -48,12 +48,12 @@ public class restart : MonoBehaviour
     if (GUI.Button(new Rect(350, 10, 110, 46), "", soundStyle)) if (ses) {
       ses = false;
       soundStyle.normal.background = (Texture2D) soundmute;
-      foreach (AudioSource go in allAudioSources) {
-        go.Stop();
+      foreach (AudioSource source in allAudioSources) {
+        source.Stop();
       }
     } else {
-      foreach (AudioSource go in allAudioSources) {
-        go.Play();
+      foreach (AudioSource source in allAudioSources) {
+        source.Play();
       }
       soundStyle.normal.background = (Texture2D) sound;
       ses = true;
