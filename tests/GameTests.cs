@@ -1,10 +1,10 @@
 using UnityEngine;
 using Xunit;
 
-// Each job of shared/DESIGN.md played through the scene that example/ builds, with its commands.
-public class Jobs
+// Each feature of the game played through the scene that example/ builds, with its commands.
+public class GameTests
 {
-  public Jobs()
+  public GameTests()
   {
     // A new run starts the scripts' static values as declared; the engine's are reset by Host.
     Timer.stop = true;
